@@ -131,6 +131,7 @@ public class ReadJson : MonoBehaviour
             print("jsonvale[].Count--------------------------------------" + jsonvale["data"].Count);
 
             StartCoroutine(StoreIcon(PJD.icon_image));
+            StartCoroutine(StoreImage(PJD.full_thumb_image));
         }
     }
 

@@ -458,10 +458,9 @@ public class bowAndArrow : MonoBehaviour
                 }
                 else
                 {
-                    // Returning here ends the whole Update, so on any frame without exactly one
-                    // touch the bow string is not redrawn and the sky cycle below does not advance
-                    // either; only the menu and over states reach that cycle without a touch.
-                    return;
+                    // Without exactly one touch the bow is neither drawn nor redrawn; the sky
+                    // cycle below still advances.
+                    break;
                 }
                 // Drawing starts only while no UI element is selected and an object tagged Player
                 // exists; the pause button and both dead zones are locked so the drag cannot press
