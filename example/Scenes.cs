@@ -23,7 +23,11 @@ public static class Scenes
     static GameObject Obj(string name, Transform parent = null, bool active = true)
     {
         var go = new GameObject(name);
-        if (parent != null) go.transform.parent = parent;
+        if (parent != null)
+        {
+            go.transform.parent = parent;
+            go.transform.localPosition = Vector3.zero;
+        }
         go.SetActive(active);
         return go;
     }

@@ -128,7 +128,7 @@ public class rotateArrow : MonoBehaviour {
 
             speed = other.gameObject.transform.parent.GetComponent<moveonpath>().speed;
 
-            if (speed >= 3.8)
+            if (speed >= 3.8f)
             {
                 bow.GetComponent<bowAndArrow>().setPoints(20, other.transform.position);
 

@@ -52,7 +52,36 @@ public sealed class Game : IDisposable
     public void Dispose()
     {
         Engine.Output = Console.Out;
-        Assert.Empty(Engine.Errors);
+        Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors));
         if (Directory.Exists(Data)) Directory.Delete(Data, true);
+    }
+}
+
+public static class Play
+{
+    /// <summary>Drags from behind the bow and lets go: the arrow flies at this angle, at full pull.</summary>
+    public static Game Shoot(this Game game, float degrees = 0)
+    {
+        double a = degrees * Math.PI / 180, x = 312 - 32.4 * Math.Cos(a), y = 324 - 32.4 * Math.Sin(a);
+        return game.Do($"touch {x:0.0} {y:0.0}", "release");
+    }
+
+    /// <summary>A still bird from the GameManager's prefabs, right in front of the bow.</summary>
+    public static GameObject PlaceBird(this Game game, int prefab, float x = -2)
+    {
+        GameObject bird = UnityEngine.Object.Instantiate(game.Get<GameManager>("GameManager").birds[prefab], new Vector3(x, -2, -3), Quaternion.identity);
+        game.Do("wait 0.02");
+        foreach (Behaviour mover in bird.transform.GetComponentsInChildren<Behaviour>())
+            if (mover is moveonpath || mover is MovingBird) mover.enabled = false;
+        bird.transform.position = new Vector3(x, -2, -3);
+        return bird;
+    }
+
+    public static Game Endless(this Game game) => game.Do("wait 0.1", "press PlayEndless", "wait 0.02");
+
+    public static Game Level(this Game game, int level)
+    {
+        PlayerPrefs.SetInt("LockLevelID" + level, 1);
+        return game.Do("wait 0.1", "press LevelModeButton", "press Levels", "press Level" + level, "press StartClose");
     }
 }

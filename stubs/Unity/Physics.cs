@@ -1,5 +1,5 @@
 // Stand-in for Unity's physics and camera: bodies move by their velocity and gravity, colliders
-// are axis-aligned boxes whose overlaps send the trigger and collision messages, and an
+// are boxes whose overlaps send the trigger and collision messages, and an
 // orthographic camera turns screen pixels into rays. Written for the game's scripts, not Unity's
 // code.
 using System;
@@ -34,12 +34,33 @@ namespace UnityEngine
         public Vector3 center { get; set; }
         public Vector3 size { get; set; } = Vector3.one;
 
-        internal void Bounds(out Vector3 middle, out Vector3 half)
+        internal void Box(out Vector3 middle, out Vector3[] axes, out float[] half)
         {
             Vector3 scale = transform.lossyScale;
-            middle = transform.position + Vector3.Scale(center, scale);
+            Quaternion turn = transform.rotation;
+            middle = transform.position + turn * Vector3.Scale(center, scale);
+            axes = new[] { turn * new Vector3(1, 0, 0), turn * Vector3.up, turn * Vector3.forward };
             Vector3 s = Vector3.Scale(size, scale);
-            half = new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)) / 2;
+            half = new[] { Math.Abs(s.x) / 2, Math.Abs(s.y) / 2, Math.Abs(s.z) / 2 };
+        }
+
+        // Two turned boxes overlap unless one of the fifteen separating axes parts them.
+        internal bool Overlaps(Collider other)
+        {
+            Box(out Vector3 ca, out Vector3[] aa, out float[] ha);
+            other.Box(out Vector3 cb, out Vector3[] ab, out float[] hb);
+            foreach (Vector3 axis in aa.Concat(ab).Concat(aa.SelectMany(x => ab.Select(y => Vector3.Cross(x, y)))))
+            {
+                if (axis.magnitude < 1e-6f) continue;
+                float ra = 0, rb = 0;
+                for (int i = 0; i < 3; i++)
+                {
+                    ra += ha[i] * Math.Abs(Vector3.Dot(aa[i], axis));
+                    rb += hb[i] * Math.Abs(Vector3.Dot(ab[i], axis));
+                }
+                if (Math.Abs(Vector3.Dot(cb - ca, axis)) >= ra + rb) return false;
+            }
+            return true;
         }
     }
 
@@ -88,10 +109,7 @@ namespace UnityEngine
                 {
                     Collider a = colliders[i], b = colliders[j];
                     if (a.gameObject == b.gameObject || (a.GetComponent<Rigidbody>() == null && b.GetComponent<Rigidbody>() == null)) continue;
-                    a.Bounds(out Vector3 ca, out Vector3 ha);
-                    b.Bounds(out Vector3 cb, out Vector3 hb);
-                    if (Math.Abs(ca.x - cb.x) < ha.x + hb.x && Math.Abs(ca.y - cb.y) < ha.y + hb.y && Math.Abs(ca.z - cb.z) < ha.z + hb.z)
-                        now[(a.id, b.id)] = (a, b);
+                    if (a.Overlaps(b)) now[(a.id, b.id)] = (a, b);
                 }
             var before = new Dictionary<(int, int), (Collider, Collider)>(touching);
             touching.Clear();
@@ -126,21 +144,18 @@ namespace UnityEngine
             float best = float.MaxValue;
             foreach (Collider c in Colliders())
             {
-                c.Bounds(out Vector3 mid, out Vector3 half);
+                c.Box(out Vector3 mid, out Vector3[] axes, out float[] half);
                 float near = 0, far = maxDistance;
                 bool miss = false;
-                for (int axis = 0; axis < 3 && !miss; axis++)
+                for (int i = 0; i < 3 && !miss; i++)
                 {
-                    float o = axis == 0 ? ray.origin.x : axis == 1 ? ray.origin.y : ray.origin.z;
-                    float d = axis == 0 ? ray.direction.x : axis == 1 ? ray.direction.y : ray.direction.z;
-                    float m = axis == 0 ? mid.x : axis == 1 ? mid.y : mid.z;
-                    float h = axis == 0 ? half.x : axis == 1 ? half.y : half.z;
+                    float o = Vector3.Dot(ray.origin - mid, axes[i]), d = Vector3.Dot(ray.direction, axes[i]);
                     if (Math.Abs(d) < 1e-9f)
                     {
-                        miss = Math.Abs(o - m) > h;
+                        miss = Math.Abs(o) > half[i];
                         continue;
                     }
-                    float t1 = (m - h - o) / d, t2 = (m + h - o) / d;
+                    float t1 = (-half[i] - o) / d, t2 = (half[i] - o) / d;
                     near = Math.Max(near, Math.Min(t1, t2));
                     far = Math.Min(far, Math.Max(t1, t2));
                     miss = near > far;
