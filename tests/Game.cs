@@ -77,11 +77,25 @@ public static class Play
         return bird;
     }
 
-    public static Game Endless(this Game game) => game.Do("wait 0.1", "press PlayEndless", "wait 0.02");
+    public static Game Endless(this Game game) => game.Do("wait 0.1", "press PlayEndless", "wait 0.02").Quiet();
+
+    /// <summary>No more birds spawn, so only the birds a test places fly.</summary>
+    public static Game Quiet(this Game game)
+    {
+        game.Get<GameManager>("GameManager").spawnInterval = 1e6f;
+        return game;
+    }
+
+    /// <summary>Shoots the arrows left into the sky until none is on the bow.</summary>
+    public static Game Miss(this Game game, int times)
+    {
+        for (int i = 0; i < times; i++) game.Shoot(80).Do("wait 1");
+        return game;
+    }
 
     public static Game Level(this Game game, int level)
     {
         PlayerPrefs.SetInt("LockLevelID" + level, 1);
-        return game.Do("wait 0.1", "press LevelModeButton", "press Levels", "press Level" + level, "press StartClose");
+        return game.Do("wait 0.1", "press LevelModeButton", "press Levels", "press Level" + level, "press StartClose").Quiet();
     }
 }
