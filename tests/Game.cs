@@ -48,6 +48,7 @@ public sealed class Game : IDisposable
     public GameObject Find(string name) => Engine.Objects.FirstOrDefault(g => g.name == name);
     public T Get<T>(string name) => Find(name).GetComponent<T>();
     public bool Shown(string name) => Find(name)?.activeInHierarchy == true;
+    public int Printed(string text) => Output.ToString().Split(text).Length - 1;
 
     public void Dispose()
     {

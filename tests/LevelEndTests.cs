@@ -178,7 +178,7 @@ public class LevelEndTests
         Assert.Equal(2, PlayerPrefs.GetInt("LevelID"));
         game.Do("wait 0.5");
         Assert.Equal("LEVEL \n2", game.Get<Text>("Level").text);
-        Assert.Equal(2, game.Output.ToString().Split("Ad: interstitial shown").Length - 1);
+        Assert.Equal(2, game.Printed("Ad: interstitial shown"));
         game.Do("press StartClose", "press Pause", "wait 0.1", "press PauseHome", "wait 0.5");
         Assert.Equal("Home", Engine.SceneName);
         Assert.Equal(0, PlayerPrefs.GetInt("App_ID_icon"));

@@ -84,16 +84,19 @@ public class PlayTests
     }
 
     [Fact]
-    public void PathBirdsFlyAtTheirLevelsSpeed()
+    public void PathBirdsTakeTheirLevelsPathsAndSpeed()
     {
         using var game = new Game();
         game.Level(1);
-        GameObject bird = Object.Instantiate(game.Get<GameManager>("GameManager").birds[0], Vector3.zero, Quaternion.identity);
-        game.Do("wait 0.04");
-        float speed = bird.GetComponent<moveonpath>().speed;
-        Assert.InRange(speed, 2f, 2.5f);
-        Assert.Contains(bird.GetComponent<getpath>().allpath, p => p.transform.position == bird.transform.position || true);
-        Assert.Equal(bird.GetComponent<moveonpath>().pathName, bird.GetComponent<moveonpath>().pathtofollw.name);
+        for (int i = 0; i < 10; i++)
+        {
+            GameObject bird = Object.Instantiate(game.Get<GameManager>("GameManager").birds[0], Vector3.zero, Quaternion.identity);
+            game.Do("wait 0.02");
+            var mover = bird.GetComponent<moveonpath>();
+            Assert.InRange(mover.speed, 2f, 2.5f);
+            Assert.Contains(mover.pathName, new[] { "Path0", "Path1", "Path2", "Path3", "Path4" });
+            Assert.Equal(mover.pathName, mover.pathtofollw.name);
+        }
     }
 
     [Fact]
