@@ -189,6 +189,18 @@ public class PlayTests
     }
 
     [Fact]
+    public void EscapeOnTheOfferOrItsNoInternetPanelEndsTheRun()
+    {
+        using var game = new Game();
+        game.Endless().Miss(3).Do("key Escape");
+        Assert.False(game.Shown("VideoOffer"));
+        Assert.True(game.Shown("GameOverPanel"));
+        game.Do("press GameOverReplay", "wait 0.6").Quiet().Miss(3).Do("press WatchVideo", "wait 0.1", "key Escape");
+        Assert.False(game.Shown("NoInternet"));
+        Assert.True(game.Shown("GameOverPanel"));
+    }
+
+    [Fact]
     public void TheSkyTurnsDarkThenRainsThenLightensEveryThirtySeconds()
     {
         using var game = new Game();
