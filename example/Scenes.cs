@@ -205,8 +205,7 @@ public static class Scenes
 
         Transform pause = bow.PausePanel.transform;
         Press("Resume", pause, bow.resumeGame);
-        Press("PauseHome", pause, () => bow.Switchscene("Home"));
-        Press("PauseReplay", pause, () => bow.Switchscene("bowandarrow"));
+        Exits("Pause", pause, bow);
         Press("Rate", pause, bow.rateapp);
         Press("Menu", pause, bow.showMenu);
         Press("PauseAd", pause, bow.ClickonDownloadButtonPause);
@@ -216,8 +215,7 @@ public static class Scenes
         bow.stars = Stars("ClearStars", clear);
         bow.scoreTextlevelcleared = Label("ClearScore", clear);
         bow.HiscorePlayScenelevelCleared = Label("ClearBest", clear);
-        Press("ClearHome", clear, () => bow.Switchscene("Home"));
-        Press("ClearReplay", clear, () => bow.Switchscene("bowandarrow"));
+        Exits("Clear", clear, bow);
         Press("Next", clear, () => bow.nextscene("bowandarrow"));
         bow.adImage2 = Icons("ClearAds", clear, out _);
 
@@ -225,14 +223,12 @@ public static class Scenes
         bow.stars_lastLevel = Stars("LastStars", last);
         bow.scoreTextlevelclearedlastlevel = Label("LastScore", last);
         bow.HiscorePlayScenelevelClearedlastlevel = Label("LastBest", last);
-        Press("LastHome", last, () => bow.Switchscene("Home"));
-        Press("LastReplay", last, () => bow.Switchscene("bowandarrow"));
+        Exits("Last", last, bow);
 
         Transform over = bow.GameOverPanel.transform;
         bow.GameoverscoreText = Label("GameOverScore", over);
         bow.HiscoreText = Label("GameOverBest", over);
-        Press("GameOverHome", over, () => bow.Switchscene("Home"));
-        Press("GameOverReplay", over, () => bow.Switchscene("bowandarrow"));
+        Exits("GameOver", over, bow);
         bow.adImage1 = Icons("GameOverAds", over, out _);
 
         // The offer's dialog: the countdown fill at child 2, "no thanks" at child 4.
@@ -267,6 +263,13 @@ public static class Scenes
         bow.newHighText = Label("NewHigh", bow.highscoreCanvas.transform);
         Press("CheckHighscore", bow.gameOverCanvas.transform, bow.checkHighScore);
         Press("ShowBest", bow.gameOverCanvas.transform, bow.HighScore);
+    }
+
+    // A panel's ways out of the run: home and replay.
+    static void Exits(string prefix, Transform panel, bowAndArrow bow)
+    {
+        Press(prefix + "Home", panel, () => bow.Switchscene("Home"));
+        Press(prefix + "Replay", panel, () => bow.Switchscene("bowandarrow"));
     }
 
     static GameObject Stars(string name, Transform parent)

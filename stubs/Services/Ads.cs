@@ -8,17 +8,11 @@ namespace GoogleMobileAds.Api
 {
     public class AdRequest { }
 
-    public class AdFailedToLoadEventArgs : EventArgs
-    {
-        public string Message { get; internal set; }
-    }
+    public class AdFailedToLoadEventArgs : EventArgs { }
 
     public class CustomNativeEventArgs : EventArgs { }
 
-    public class Reward : EventArgs
-    {
-        public double Amount { get; internal set; }
-    }
+    public class Reward : EventArgs { }
 
     static class Network
     {
@@ -53,7 +47,7 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request, string adUnitId)
         {
             loaded = Network.Up;
-            if (!loaded) OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "No network" });
+            if (!loaded) OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs());
         }
 
         public bool IsLoaded() => loaded;
@@ -63,7 +57,7 @@ namespace GoogleMobileAds.Api
             if (!loaded) return;
             loaded = false;
             StandIn.Engine.Log("Ad: rewarded video shown");
-            OnAdRewarded?.Invoke(this, new Reward { Amount = 1 });
+            OnAdRewarded?.Invoke(this, new Reward());
             OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
     }

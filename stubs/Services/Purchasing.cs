@@ -7,7 +7,7 @@ using System.Linq;
 namespace UnityEngine.Purchasing
 {
     public enum ProductType { NonConsumable }
-    public enum PurchaseProcessingResult { Complete, Pending }
+    public enum PurchaseProcessingResult { Complete }
     public enum InitializationFailureReason { PurchasingUnavailable }
     public enum PurchaseFailureReason { UserCancelled }
 

@@ -369,7 +369,7 @@ namespace StandIn
 
 namespace UnityEngine
 {
-    public enum KeyCode { None = 0, Escape = 27 }
+    public enum KeyCode { Escape = 27 }
     public enum ScreenOrientation { Unknown, Portrait }
     public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 

@@ -74,16 +74,15 @@ namespace UnityEngine
 
     public class Shader : Object
     {
-        /// <summary>The shaders the stand-in holds; the host may add names.</summary>
-        public static readonly System.Collections.Generic.HashSet<string> Known = new System.Collections.Generic.HashSet<string> { "Sprites/Default" };
+        /// <summary>The shaders the stand-in holds, none until the host adds their names.</summary>
+        public static readonly System.Collections.Generic.HashSet<string> Known = new System.Collections.Generic.HashSet<string>();
 
         public static Shader Find(string name) => Known.Contains(name) ? new Shader { name = name } : null;
     }
 
     public class Material : Object
     {
-        public Material(Shader shader) { this.shader = shader; }
-        public Shader shader { get; }
+        public Material(Shader shader) { }
         public Color color { get; set; } = Color.white;
     }
 
@@ -116,10 +115,8 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) =>
-            new Sprite { texture = texture, name = $"{texture.width}x{texture.height}" };
+        /// <summary>A made sprite is named by its size.</summary>
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { name = $"{texture.width}x{texture.height}" };
     }
 
     public static class Gizmos

@@ -82,7 +82,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point { get; internal set; }
-        public Collider collider { get; internal set; }
     }
 
     public static class Physics
@@ -163,7 +162,7 @@ namespace UnityEngine
                 if (!miss && near < best)
                 {
                     best = near;
-                    hitInfo = new RaycastHit { point = ray.origin + ray.direction * near, collider = c };
+                    hitInfo = new RaycastHit { point = ray.origin + ray.direction * near };
                 }
             }
             return best != float.MaxValue;
