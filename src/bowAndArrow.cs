@@ -458,8 +458,8 @@ public class bowAndArrow : MonoBehaviour
                 }
                 else
                 {
-                    // Without exactly one touch the bow is neither drawn nor redrawn; the sky
-                    // cycle below still advances.
+                    // Without exactly one touch the bow is not aimed and its string not redrawn;
+                    // the sky cycle below still advances.
                     break;
                 }
                 // Drawing starts only while no UI element is selected and an object tagged Player

@@ -48,7 +48,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
-            GameObject copy = World.Clone(source, position, rotation, out var map);
+            World.Clone(source, position, rotation, out var map);
             return (T)map[original];
         }
 
