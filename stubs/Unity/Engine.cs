@@ -452,7 +452,7 @@ namespace UnityEngine
         {
             get
             {
-                string file = Path.Combine(Application.persistentDataPath, "PlayerPrefs.json");
+                string file = Path.Combine(StandIn.Engine.DataFolder, "PlayerPrefs.json");
                 if (loadedFrom != file)
                 {
                     loadedFrom = file;
@@ -462,7 +462,11 @@ namespace UnityEngine
             }
         }
 
-        static void Save() => File.WriteAllText(loadedFrom, JsonSerializer.Serialize(store, new JsonSerializerOptions { WriteIndented = true }));
+        static void Save()
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(loadedFrom));
+            File.WriteAllText(loadedFrom, JsonSerializer.Serialize(store, new JsonSerializerOptions { WriteIndented = true }));
+        }
 
         public static int GetInt(string key, int defaultValue = 0) => Data.Ints.TryGetValue(key, out int v) ? v : defaultValue;
         public static string GetString(string key, string defaultValue = "") => Data.Strings.TryGetValue(key, out string v) ? v : defaultValue;
