@@ -102,12 +102,13 @@ namespace UnityEngine
             }
 
             List<Collider> colliders = Colliders();
+            bool[] hasBody = colliders.Select(c => c.GetComponent<Rigidbody>() != null).ToArray();
             var now = new Dictionary<(int, int), (Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider a = colliders[i], b = colliders[j];
-                    if (a.gameObject == b.gameObject || (a.GetComponent<Rigidbody>() == null && b.GetComponent<Rigidbody>() == null)) continue;
+                    if (a.gameObject == b.gameObject || (!hasBody[i] && !hasBody[j])) continue;
                     if (a.Overlaps(b)) now[(a.id, b.id)] = (a, b);
                 }
             var before = new Dictionary<(int, int), (Collider, Collider)>(touching);
