@@ -29,6 +29,9 @@ public static class Host
         Engine.Reset();
         Engine.SceneBuilder = Scenes.Build;
         Engine.LoadScene("Splash");
+        // Splash goes on to Home by itself: run the frames that load Home and start it.
+        while (Engine.SceneName == "Splash") Engine.Step();
+        Engine.Step();
     }
 
     /// <summary>Runs one command; false once the game has ended.</summary>

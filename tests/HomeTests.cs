@@ -9,10 +9,10 @@ public class HomeTests
     [Fact]
     public void SplashLoadsHomeInPortraitAndKeepsTheServices()
     {
+        // The start runs Splash on to a started Home before the first command.
         using var game = new Game();
-        Assert.Equal("Splash", Engine.SceneName);
-        game.Do("wait 0.1");
         Assert.Equal("Home", Engine.SceneName);
+        Assert.Equal(1, PlayerPrefs.GetInt("Sound"));
         Assert.Equal(ScreenOrientation.Portrait, Screen.orientation);
         Assert.Null(game.Find("SplashScreen"));
         Assert.NotNull(game.Find("Soundmanager"));
