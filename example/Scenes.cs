@@ -289,12 +289,13 @@ public static class Scenes
     }
 
     // Eleven paths across the screen, each ending in a wall; getpath starts a bird at a path's own position.
+    // Like the game's own movers, they cross the bow's side well above the bow and its arrow.
     static GameObject[] Paths()
     {
         var paths = new GameObject[11];
         for (int i = 0; i < paths.Length; i++)
         {
-            float y = -3 + i * 0.6f;
+            float y = 0.5f + i * 0.3f;
             GameObject path = At("Path" + i, 12, y, -3);
             var points = i < 8
                 ? new[] { new Vector3(6, y + 1, -3), new Vector3(0, y - 1, -3), new Vector3(-6, y + 1, -3), new Vector3(-22, y, -3) }

@@ -81,6 +81,9 @@ public class PlayTests
         Assert.Equal(7, walker.GetComponent<MovingBird>().speed);
         game.Do("wait 6");
         Assert.True(walker == null);
+        // Birds fly by the bow without touching it or its arrow: no shot, no points.
+        game.Do("wait 60");
+        Assert.Equal(0, game.Get<bowAndArrow>("Bow").score);
     }
 
     [Fact]
