@@ -19,21 +19,21 @@ public class BirdDie : MonoBehaviour
 	// Use this for initialization
 	void Start()
 	{
-		// The points are built from localPosition, while Update moves the world position.
-		waypoints[0] = this.transform.localPosition;
+		// The points are built from the world position, which Update moves.
+		waypoints[0] = this.transform.position;
 		// x alternates +1 and -1 around the start while y drops: 1, 4, 8, 12, 16, 20, 24, then 26,
 		// 28, 30.
-		waypoints[1] = new Vector3 { x = transform.localPosition.x + 1, y = transform.localPosition.y -1, z = transform.localPosition.z };
-		waypoints[2] = new Vector3 { x = transform.localPosition.x - 1, y = transform.localPosition.y - 4, z = transform.localPosition.z };
-		waypoints[3] = new Vector3 { x = transform.localPosition.x + 1, y = transform.localPosition.y - 8, z = transform.localPosition.z };
-		waypoints[4] = new Vector3 { x = transform.localPosition.x - 1, y = transform.localPosition.y - 12, z = transform.localPosition.z };
-		waypoints[5] = new Vector3 { x = transform.localPosition.x + 1, y = transform.localPosition.y - 16, z = transform.localPosition.z };
-		waypoints[6] = new Vector3 { x = transform.localPosition.x - 1, y = transform.localPosition.y - 20, z = transform.localPosition.z };
-		waypoints[7] = new Vector3 { x = transform.localPosition.x + 1, y = transform.localPosition.y - 24, z = transform.localPosition.z };
-		waypoints[8] = new Vector3 { x = transform.localPosition.x - 1, y = transform.localPosition.y - 26, z = transform.localPosition.z };
-		waypoints[9] = new Vector3 { x = transform.localPosition.x + 1, y = transform.localPosition.y - 28, z = transform.localPosition.z };
+		waypoints[1] = new Vector3 { x = transform.position.x + 1, y = transform.position.y -1, z = transform.position.z };
+		waypoints[2] = new Vector3 { x = transform.position.x - 1, y = transform.position.y - 4, z = transform.position.z };
+		waypoints[3] = new Vector3 { x = transform.position.x + 1, y = transform.position.y - 8, z = transform.position.z };
+		waypoints[4] = new Vector3 { x = transform.position.x - 1, y = transform.position.y - 12, z = transform.position.z };
+		waypoints[5] = new Vector3 { x = transform.position.x + 1, y = transform.position.y - 16, z = transform.position.z };
+		waypoints[6] = new Vector3 { x = transform.position.x - 1, y = transform.position.y - 20, z = transform.position.z };
+		waypoints[7] = new Vector3 { x = transform.position.x + 1, y = transform.position.y - 24, z = transform.position.z };
+		waypoints[8] = new Vector3 { x = transform.position.x - 1, y = transform.position.y - 26, z = transform.position.z };
+		waypoints[9] = new Vector3 { x = transform.position.x + 1, y = transform.position.y - 28, z = transform.position.z };
 		// Needs at least eleven entries in the list, or this assignment throws.
-		waypoints[10] = new Vector3 { x = transform.localPosition.x - 1, y = transform.localPosition.y - 30, z = transform.localPosition.z };
+		waypoints[10] = new Vector3 { x = transform.position.x - 1, y = transform.position.y - 30, z = transform.position.z };
 
 		currentWaypoint = waypoints[point];
 	}

@@ -145,6 +145,11 @@ public class ReadJson : MonoBehaviour
                 Texture2D texture = new Texture2D(800, 480);
                 WWW www = new WWW(Urls[i]);
                 yield return www;
+                // A failed download is skipped, so no error image is saved or counted.
+                if (www.error != null)
+                {
+                    continue;
+                }
 
                 www.LoadImageIntoTexture(texture);
                 string path = Application.persistentDataPath + "/texture" + i;
@@ -176,6 +181,10 @@ public class ReadJson : MonoBehaviour
                 print("IEnumerator StoreIcon--------------------------------------" + i + "    " + Urls[i]);
                 WWW www = new WWW(Urls[i]);
                 yield return www;
+                if (www.error != null)
+                {
+                    continue;
+                }
 
                 // Width and height are passed swapped, but LoadImageIntoTexture resizes the
                 // texture to fit the image anyway.
@@ -204,7 +213,7 @@ public class ReadJson : MonoBehaviour
         print("totalcount--------------------------------------" + PlayerPrefs.GetInt("totalcount_icon") + "  " + Application.persistentDataPath);
     }
 
-    public void ShowOfflineiconPause(Image OfflineadImg)
+    public void ShowOfflineiconPause(Image OfflineadImg, int tries = 0)
     {
         adImage = OfflineadImg;
 
@@ -220,8 +229,8 @@ public class ReadJson : MonoBehaviour
 
         Texture2D texture2D = new Texture2D(1, 1);
 
-        // A missing file moves to the next index and recurses. If no icon file exists at all, this
-        // recursion never ends.
+        // A missing file moves to the next index and recurses, once for each counted icon, so with
+        // no icon file at all nothing is shown.
         if (!File.Exists(Application.persistentDataPath + "/icon_texture" + i))
         {
             i = i + 1;
@@ -233,7 +242,10 @@ public class ReadJson : MonoBehaviour
 
             PlayerPrefs.SetInt("App_ID_icon", i);
 
-            ShowOfflineiconPause(adImage);
+            if (tries < PlayerPrefs.GetInt("totalcount_icon", 0))
+            {
+                ShowOfflineiconPause(adImage, tries + 1);
+            }
         }
         else
         {
@@ -250,7 +262,7 @@ public class ReadJson : MonoBehaviour
         }
     }
 
-    public void ShowOfflineAds(Image OfflineadImg)
+    public void ShowOfflineAds(Image OfflineadImg, int tries = 0)
     {
         adImage = OfflineadImg;
 
@@ -258,20 +270,22 @@ public class ReadJson : MonoBehaviour
 
         Texture2D texture2D = new Texture2D(1, 1);
 
-        // Same skip-and-recurse as the icon version, but it never wraps when App_ID starts at or
-        // beyond totalcount, and it loops forever with no cached images.
+        // Same skip-and-recurse as the icon version: with no cached image nothing is shown.
         if (!File.Exists(Application.persistentDataPath + "/texture" + i))
         {
             i = i + 1;
 
-            if (i == PlayerPrefs.GetInt("totalcount", 0))
+            if (i >= PlayerPrefs.GetInt("totalcount", 0))
             {
                 i = 0;
             }
 
             PlayerPrefs.SetInt("App_ID", i);
 
-            ShowOfflineAds(adImage);
+            if (tries < PlayerPrefs.GetInt("totalcount", 0))
+            {
+                ShowOfflineAds(adImage, tries + 1);
+            }
         }
         else
         {

@@ -22,16 +22,18 @@ public class Soundmanager : MonoBehaviour
 
     private void Awake()
     {
-        // A second copy destroys itself only if an earlier one has already run Start, because
-        // instance is set there and not in Awake.
+        // A second copy destroys itself, so instance stays the first one.
         if (instance != null)
         {
             Destroy(this.gameObject);
         }
+        else
+        {
+            instance = this;
+        }
     }
     void Start()
     {
-        instance = this;
         // Kept across scene loads, so the same sources keep playing when the Home scene loads.
         DontDestroyOnLoad(this.gameObject);
         Background_day = transform.GetChild(0).GetComponent<AudioSource>();

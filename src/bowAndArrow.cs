@@ -519,9 +519,9 @@ public class bowAndArrow : MonoBehaviour
 
         #region
         timeLeft -= Time.deltaTime;
-        // Fires only on a frame where timeLeft rounds to 0.0 at one decimal, e.g. 0.04; timeLeft
+        // Fires on the first frame where timeLeft is under 0.05, even after a long frame; timeLeft
         // then restarts at 30, so a new sky phase begins about every 30 s.
-        if (timeLeft.ToString("0.0") == 0.ToString("0.0"))
+        if (timeLeft < 0.05f)
         {
 
             timeLeft = 30;
@@ -957,7 +957,7 @@ public class bowAndArrow : MonoBehaviour
     #endregion
     public void HighScore()
     {
-        HiscoreText.text = "Best Score : " + PlayerPrefs.GetInt("Highscore" + PlayerPrefs.GetInt("LevelID"), 0).ToString();
+        HiscoreText.text = "Best Score : " + PlayerPrefs.GetInt(PlayerPrefs.GetInt("Game_modes", 0) == 1 ? "Highscore" + PlayerPrefs.GetInt("LevelID") : "Highscore", 0).ToString();
     }
     public void showArrows()
     {
@@ -1404,7 +1404,7 @@ public class bowAndArrow : MonoBehaviour
 
         ShowVideoAddDailog.SetActive(false);
         GameOverPanel.SetActive(true);
-        HiscoreText.text = "Best Score : " + PlayerPrefs.GetInt("Highscore" + PlayerPrefs.GetInt("LevelID"), 0).ToString();
+        HiscoreText.text = "Best Score : " + PlayerPrefs.GetInt(PlayerPrefs.GetInt("Game_modes", 0) == 1 ? "Highscore" + PlayerPrefs.GetInt("LevelID") : "Highscore", 0).ToString();
         GameoverscoreText.text = "Score : " + score.ToString();
         StopCoroutine("StartTimer");
 
@@ -1416,7 +1416,7 @@ public class bowAndArrow : MonoBehaviour
     {
         gameState = GameStates.over;
         GameOverPanel.SetActive(true);
-        HiscoreText.text = "Best Score : " + PlayerPrefs.GetInt("Highscore" + PlayerPrefs.GetInt("LevelID"), 0).ToString();
+        HiscoreText.text = "Best Score : " + PlayerPrefs.GetInt(PlayerPrefs.GetInt("Game_modes", 0) == 1 ? "Highscore" + PlayerPrefs.GetInt("LevelID") : "Highscore", 0).ToString();
         GameoverscoreText.text = "Score : " + score.ToString();
 
     }
@@ -1434,7 +1434,7 @@ public class bowAndArrow : MonoBehaviour
         if (PlayerPrefs.GetInt("watchVideoSuccess", 0) == 1)
         {
             GameOverPanel.SetActive(true);
-            HiscoreText.text = "Best Score : " + PlayerPrefs.GetInt("Highscore" + PlayerPrefs.GetInt("LevelID"), 0).ToString();
+            HiscoreText.text = "Best Score : " + PlayerPrefs.GetInt(PlayerPrefs.GetInt("Game_modes", 0) == 1 ? "Highscore" + PlayerPrefs.GetInt("LevelID") : "Highscore", 0).ToString();
             GameoverscoreText.text = "Score : " + score.ToString();
         }
         else

@@ -41,9 +41,7 @@ public class moveonpath : MonoBehaviour
             }
             else if (PlayerPrefs.GetInt("LevelID", 0) == 2)
             {
-                // Integer overloads with an exclusive max return exactly 2 here and exactly 3 at
-                // level 7, unlike the float ranges around them.
-                speed = Random.Range(2, 3);
+                speed = Random.Range(2f, 3f);
             }
             else if (PlayerPrefs.GetInt("LevelID", 0) == 3)
             {
@@ -65,7 +63,7 @@ public class moveonpath : MonoBehaviour
             }
             else if (PlayerPrefs.GetInt("LevelID", 0) == 7)
             {
-                speed = Random.Range(3, 4);
+                speed = Random.Range(3f, 4f);
             }
             else if (PlayerPrefs.GetInt("LevelID", 0) == 8 || PlayerPrefs.GetInt("LevelID", 0) == 9 || PlayerPrefs.GetInt("LevelID", 0) == 10)
             {

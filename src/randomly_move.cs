@@ -33,10 +33,9 @@ public class randomly_move : MonoBehaviour
     {
         float x = gameObject.transform.position.x;
         float z = gameObject.transform.position.z;
-        // The position is added to a range centred on itself, so at x = 10 the new x falls between
-        // -70 and 120.
-        float x1 = x + Random.Range(x - 100, x + 100);
-        float z1 = z + Random.Range(z - 100, z + 100);
+        // The new point lies within 100 of the current one on x and z.
+        float x1 = Random.Range(x - 100, x + 100);
+        float z1 = Random.Range(z - 100, z + 100);
 
         target = new Vector3(x1, gameObject.transform.position.y, z1);
         nav.SetDestination(target);

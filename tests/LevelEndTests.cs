@@ -91,6 +91,7 @@ public class LevelEndTests
     public void OutOfArrowsTheVideoOfferCountsDownAndNoThanksComesAfterFiveSeconds()
     {
         using var game = new Game();
+        PlayerPrefs.SetInt("Highscore", 70);
         game.Endless().Miss(3);
         Assert.True(game.Shown("VideoOffer"));
         Assert.True(game.Get<AudioSource>("tic_tic").isPlaying);
@@ -103,6 +104,7 @@ public class LevelEndTests
         game.Do("press NoThanks");
         Assert.False(game.Shown("VideoOffer"));
         Assert.True(game.Shown("GameOverPanel"));
+        Assert.Equal("Best Score : 70", game.Get<Text>("GameOverBest").text);
         Assert.False(game.Get<AudioSource>("tic_tic").isPlaying);
         Assert.Equal(0, Time.timeScale);
     }

@@ -81,6 +81,10 @@ public class PlayTests
         Assert.Equal(7, walker.GetComponent<MovingBird>().speed);
         game.Do("wait 6");
         Assert.True(walker == null);
+        var wander = game.PlaceBird(11, 300).GetComponent<randomly_move>();
+        wander.newtarget = 0;
+        game.Do("wait 0.02");
+        Assert.InRange(wander.target.x, 200f, 400f);
         // Birds fly by the bow without touching it or its arrow: no shot, no points.
         game.Do("wait 60");
         Assert.Equal(0, game.Get<bowAndArrow>("Bow").score);

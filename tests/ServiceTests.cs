@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using StandIn;
 using UnityEngine;
@@ -93,6 +94,21 @@ public class ServiceTests
         readJson.ShowOfflineiconPause(icon);
         Assert.Equal(1, PlayerPrefs.GetInt("App_ID_icon"));
         Assert.True(icon.gameObject.activeSelf);
+
+        // A failed download stores nothing, and with no stored image nothing is shown.
+        foreach (string file in Directory.GetFiles(game.Data, "*texture*")) File.Delete(file);
+        Engine.InternetFolder = null;
+        readJson.StartCoroutine(readJson.StoreIcon(new List<string> { "https://promo-server.example/images/icon_one.png" }));
+        readJson.StartCoroutine(readJson.StoreImage(new List<string> { "https://promo-server.example/images/full_one.png" }));
+        game.Do("wait 0.1");
+        Assert.Empty(Directory.GetFiles(game.Data, "*texture*"));
+        Assert.Equal(2, PlayerPrefs.GetInt("totalcount_icon"));
+        icon.gameObject.SetActive(false);
+        readJson.ShowOfflineiconPause(icon);
+        Assert.False(icon.gameObject.activeSelf);
+        Image ad = game.Get<HomeManager>("HomeManager").adImage;
+        readJson.ShowOfflineAds(ad);
+        Assert.False(ad.gameObject.activeSelf);
     }
 
     [Fact]
