@@ -363,11 +363,11 @@ public class bowAndArrow : MonoBehaviour
     {
         if (bird== "Bird")
         {
-            Instantiate(KillingBirdEffect, new Vector3(position.x, position.y, position.z), Quaternion.identity);
+            Instantiate(KillingBirdEffect, position, Quaternion.identity);
         }
         else
         {
-            Instantiate(KillingBirdEffectBird1, new Vector3(position.x, position.y, position.z), Quaternion.identity);
+            Instantiate(KillingBirdEffectBird1, position, Quaternion.identity);
         }
     }
     void Update()
@@ -559,7 +559,7 @@ public class bowAndArrow : MonoBehaviour
             {
 
                 Raining.SetActive(false);
-                NightLamp.SetActive(false); ;
+                NightLamp.SetActive(false);
                 Backgroundlight = false;
                 Soundmanager.instance.Background_dayStop();
                 Soundmanager.instance.Background_dayStart(background_Day);
@@ -578,7 +578,7 @@ public class bowAndArrow : MonoBehaviour
 
 
                 Raining.SetActive(false);
-                NightLamp.SetActive(true); ;
+                NightLamp.SetActive(true);
                 BackgroundDark = false;
                 Soundmanager.instance.Background_dayStop();
                 Soundmanager.instance.Background_dayStart(background_night);
@@ -731,13 +731,11 @@ public class bowAndArrow : MonoBehaviour
         scoreText.text = score.ToString();
 
 
-        // Parsing the string back gives the same value as score.
-        int scoreTemp = int.Parse(score.ToString());
         if (PlayerPrefs.GetInt("Game_modes", 0) == 1)
         {
             // Runs every frame: the saved best is overwritten as soon as the score passes it.
             // Level mode keeps one best per LevelID; endless mode uses the plain Highscore key.
-            if (PlayerPrefs.GetInt("Highscore" +PlayerPrefs.GetInt("LevelID"),0)<scoreTemp)
+            if (PlayerPrefs.GetInt("Highscore" +PlayerPrefs.GetInt("LevelID"),0)<score)
             {
                 // first_time limits the celebration to once per run. The first record ever set for
                 // a key is silent, because PlayFirstTime is still 0 then.
@@ -754,13 +752,13 @@ public class bowAndArrow : MonoBehaviour
 
                             print("new highscore-----------------else------------->" + PlayerPrefs.GetInt("PlayFirstTime" + PlayerPrefs.GetInt("LevelID"), 0));
 
-                            GameObject go = (GameObject)Instantiate(newHighscoretext, new Vector3(0, 0, -5), Quaternion.identity);
+                            GameObject go = Instantiate(newHighscoretext, new Vector3(0, 0, -5), Quaternion.identity);
                         Soundmanager.instance.fanfareButton();
                         go.transform.position = new Vector3(0, 0, 0);
                         go.transform.name = "rt1";
                     }
                 }
-                PlayerPrefs.SetInt("Highscore"+ PlayerPrefs.GetInt("LevelID"), scoreTemp);
+                PlayerPrefs.SetInt("Highscore"+ PlayerPrefs.GetInt("LevelID"), score);
                     print("high" + PlayerPrefs.GetInt("Highscore" + PlayerPrefs.GetInt("LevelID"), 0));
             }
                 HiscorePlayScene.text = PlayerPrefs.GetInt("Highscore" + PlayerPrefs.GetInt("LevelID"), 0).ToString();
@@ -769,7 +767,7 @@ public class bowAndArrow : MonoBehaviour
 
         else
         {
-            if (PlayerPrefs.GetInt("Highscore", 0) < scoreTemp)
+            if (PlayerPrefs.GetInt("Highscore", 0) < score)
             {
                 if (first_time)
                 {
@@ -780,14 +778,14 @@ public class bowAndArrow : MonoBehaviour
                     }
                     else
                     {
-                        GameObject go = (GameObject)Instantiate(newHighscoretext, new Vector3(0, 0, -5), Quaternion.identity);
+                        GameObject go = Instantiate(newHighscoretext, new Vector3(0, 0, -5), Quaternion.identity);
                         Soundmanager.instance.fanfareButton();
                         go.transform.position = new Vector3(0, 0, 0);
                         go.transform.name = "rt1";
                     }
                 }
 
-                PlayerPrefs.SetInt("Highscore", scoreTemp);
+                PlayerPrefs.SetInt("Highscore", score);
                 print("high" + PlayerPrefs.GetInt("Highscore", 0));
             }
             HiscorePlayScene.text = PlayerPrefs.GetInt("Highscore", 0).ToString();
@@ -798,7 +796,6 @@ public class bowAndArrow : MonoBehaviour
             // EnterSignletime flag.
             if (PlayerPrefs.GetInt("LevelID") == 1)
             {
-                score.ToString();
                 if (score >= 70)
                     onestaranimation();
                 if (score >= 90)
@@ -1036,7 +1033,7 @@ public class bowAndArrow : MonoBehaviour
             // an arrow is still nocked adds nothing and does not spend an arrow.
             if (gameObject.transform.childCount == 1)
             {
-                arrow = (GameObject)Instantiate(arrowPrefab, Vector3.zero, Quaternion.identity);
+                arrow = Instantiate(arrowPrefab, Vector3.zero, Quaternion.identity);
                 arrow.name = "arrow";
                 arrow.transform.localScale = transform.localScale;
                 // The position is set before parenting, so it is a world position: the bow's
@@ -1170,7 +1167,6 @@ public class bowAndArrow : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("LevelID") == 1)
             {
-                score.ToString();
                 if (score < 70)
                 {
                     print("gameover========>");
@@ -1500,7 +1496,7 @@ public class bowAndArrow : MonoBehaviour
             arrow.AddComponent<Rigidbody>();
             // VelocityChange ignores mass, so launch speed is 25 * length along the bow's local x:
             // at most 25 units per second at full pull.
-            arrow.GetComponent<Rigidbody>().AddForce(Quaternion.Euler(new Vector3(transform.rotation.eulerAngles.x, transform.rotation.eulerAngles.y, transform.rotation.eulerAngles.z)) * new Vector3(25f * length, 0, 0), ForceMode.VelocityChange);
+            arrow.GetComponent<Rigidbody>().AddForce(Quaternion.Euler(transform.rotation.eulerAngles) * new Vector3(25f * length, 0, 0), ForceMode.VelocityChange);
             // Reparenting to gameManager lets the arrow fly free of the bow's rotation;
             // createArrow depends on the bow being back to a single child.
             arrow.transform.parent = gameManager.transform;
@@ -1570,7 +1566,7 @@ public class bowAndArrow : MonoBehaviour
         score += points;
         arrows++;
 
-        GameObject go = (GameObject)Instantiate(ScoreText, new Vector3(0, 0, -5), Quaternion.identity);
+        GameObject go = Instantiate(ScoreText, new Vector3(0, 0, -5), Quaternion.identity);
         go.transform.position = new Vector3(position.x, position.y + 0.5f, position.z);
         go.transform.name = "rt1";
         if (points == 50)
