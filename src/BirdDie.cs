@@ -47,7 +47,6 @@ public class BirdDie : MonoBehaviour
 
 
 		// Move Bird
-		float distance = Vector3.Distance(waypoints[point], transform.position);
 		// For example, at speed 5 and 0.02 s per frame the bird moves 0.1 units toward the next
 		// zigzag point.
 		transform.position = Vector3.MoveTowards(transform.position, waypoints[point], Time.deltaTime * speed);

@@ -35,7 +35,6 @@ public class BirdDie2 : MonoBehaviour
 
 
 		// Move Bird
-		float distance = Vector3.Distance(waypoints[point], transform.position);
 		transform.position = Vector3.MoveTowards(transform.position, waypoints[point], Time.deltaTime * speed);
 		if (Vector3.Distance(transform.position, waypoints[point]) < closeEnouth)
 		{

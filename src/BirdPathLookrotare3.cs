@@ -96,7 +96,6 @@ public class BirdPathLookrotare3 : MonoBehaviour
 		// Only the z and w parts of the look rotation are kept.
 		transform.rotation = new Quaternion(0f, 0f, rotation.z, rotation.w);
 
-		float distance = Vector3.Distance(waypoints[point], transform.position);
 		transform.position = Vector3.MoveTowards(transform.position,  waypoints[point], Time.deltaTime * speed);
 		if (Vector3.Distance(transform.position, waypoints[point]) < closeEnouth)
 		{

@@ -108,7 +108,6 @@ public class BirdPathLookrotare4 : MonoBehaviour
         transform.rotation = new
         Quaternion(0, 0, rotation.z, rotation.w);
 
-        float dist = Vector3.Distance(waypoints[point], transform.position);
 
         transform.position = Vector3.MoveTowards(transform.position, waypoints[point], Time.deltaTime * speed);
 

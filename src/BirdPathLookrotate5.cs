@@ -107,7 +107,6 @@ public class BirdPathLookrotate5 : MonoBehaviour
         transform.rotation = new
         Quaternion(0, 0, rotation.z, rotation.w);
 
-        float dist = Vector3.Distance(waypoints[point], transform.position);
 
         transform.position = Vector3.MoveTowards(transform.position, waypoints[point], Time.deltaTime * speed);
 

@@ -97,7 +97,6 @@ public class Followpath : MonoBehaviour
 
 
 		// Move Bird
-		float distance = Vector3.Distance(waypoints[point], transform.position);
 		// The step is speed * deltaTime, for example 4 * 0.02 = 0.08 units per frame, and
 		// MoveTowards never overshoots.
 		transform.position = Vector3.MoveTowards(transform.position,  waypoints[point], Time.deltaTime * speed);

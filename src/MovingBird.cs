@@ -95,7 +95,6 @@ public class MovingBird : MonoBehaviour
 		// A fixed 180 degrees about x replaces any heading every frame.
 		transform.rotation = Quaternion.Euler(180, 0, 0);
 
-		float distance = Vector3.Distance(waypoints[point], transform.position);
 		transform.position = Vector3.MoveTowards(transform.position,  waypoints[point], Time.deltaTime * speed);
 		// 0.5 units counts as arrival. After the last point the index stays put.
 		if (Vector3.Distance(transform.position, waypoints[point]) < closeEnouth)

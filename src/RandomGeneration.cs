@@ -89,7 +89,6 @@ public class RandomGeneration : MonoBehaviour
 
 	
 
-		float distance = Vector3.Distance(waypoints[point], transform.position);
 		transform.position = Vector3.MoveTowards(transform.position,  waypoints[point], Time.deltaTime * speed);
 		// Advances only while a further waypoint exists, then holds at x = -20.
 		if (Vector3.Distance(transform.position, waypoints[point]) < closeEnouth)

@@ -98,7 +98,6 @@ public class RandomGeneration1 : MonoBehaviour {
         Quaternion rotation = Quaternion.LookRotation(waypoints[point] - transform.position, transform.TransformDirection(Vector3.forward));
         transform.rotation = Quaternion.Euler(180, 0, 0);
 
-        float dist = Vector3.Distance(waypoints[point], transform.position);
 
         transform.position = Vector3.MoveTowards(transform.position, waypoints[point], Time.deltaTime * speed);
 

@@ -33,7 +33,6 @@ public class ScorePointDisplayer : MonoBehaviour
 
 
 
-        float dist = Vector3.Distance(waypoints[point], transform.position);
 
         transform.position = Vector3.MoveTowards(transform.position, waypoints[point], Time.deltaTime * speed);
 

@@ -70,7 +70,6 @@ public class rotateArrow : MonoBehaviour {
     {
 
 
-        int score = 0;
 
         if (collisionOccurred)
         {
