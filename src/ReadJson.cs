@@ -156,7 +156,7 @@ public class ReadJson : MonoBehaviour
 
                 print("path=========>" + path);
 
-                if (!File.Exists(Application.persistentDataPath + "/texture" + i))
+                if (!File.Exists(path))
                 {
                     // The count rises only for newly created files, so rewriting an image already
                     // on disk keeps totalcount stable across runs.
@@ -200,7 +200,7 @@ public class ReadJson : MonoBehaviour
 
                 // The count grows only the first time an index is written. If the server later
                 // sends fewer icons, the stale files and count remain.
-                if (!File.Exists(Application.persistentDataPath + "/icon_texture" + i))
+                if (!File.Exists(path))
                 {
                     PlayerPrefs.SetInt("totalcount_icon", PlayerPrefs.GetInt("totalcount_icon") + 1);
                 }

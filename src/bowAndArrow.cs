@@ -279,8 +279,7 @@ public class bowAndArrow : MonoBehaviour
         time = 60;
         arrows = 3;
         ps = Raining.GetComponent<ParticleSystem>();
-        // Canvas child 10 is the loader; Update checks the same index when deciding whether the
-        // clock may run.
+        // Canvas child 10 is the loader; Update checks it when deciding whether the clock may run.
         loader = GameObject.Find("Canvas").transform.GetChild(10).gameObject;
         timeLeft = 30.0f;
         life_loss = 1 / 2.0f;
@@ -327,9 +326,9 @@ public class bowAndArrow : MonoBehaviour
         bowStringLinerenderer.material = Resources.Load("Materials/bowStringMaterial") as Material;
 
         bowStringPosition = new List<Vector3>();
-        // Top, middle and bottom points of the string; the middle one equals stringRestPosition.
+        // Top, middle and bottom points of the string; the middle one is the rest position.
         bowStringPosition.Add(new Vector3(-0.59f, 1.9f, 2f));
-        bowStringPosition.Add(new Vector3(-0.59f, 0f, 2f));
+        bowStringPosition.Add(stringRestPosition);
         bowStringPosition.Add(new Vector3(-0.59f, -1.9f, 2f));
 
         bowStringLinerenderer.SetPosition(0, bowStringPosition[0]);
@@ -387,7 +386,7 @@ public class bowAndArrow : MonoBehaviour
                 if (PlayerPrefs.GetInt("Game_modes", 0) == 1) {
                     if (PlayerPrefs.GetInt("LevelID") == 3 || PlayerPrefs.GetInt("LevelID") == 6 || PlayerPrefs.GetInt("LevelID") == 9)
                     {
-                        if (!startingPanel.activeSelf && !PausePanel.activeSelf && !GameClearPanel.activeSelf && !ShowVideoAddDailog.activeSelf && !GameObject.Find("Canvas").transform.GetChild(6).gameObject.activeSelf && !GameObject.Find("Canvas").transform.GetChild(7).gameObject.activeSelf && !GameObject.Find("Canvas").transform.GetChild(2).gameObject.activeSelf && !GameObject.Find("Canvas").transform.GetChild(4).gameObject.activeSelf && !GameObject.Find("Canvas").transform.GetChild(10).gameObject.activeSelf)
+                        if (!startingPanel.activeSelf && !PausePanel.activeSelf && !GameClearPanel.activeSelf && !ShowVideoAddDailog.activeSelf && !GameObject.Find("Canvas").transform.GetChild(6).gameObject.activeSelf && !GameObject.Find("Canvas").transform.GetChild(7).gameObject.activeSelf && !GameObject.Find("Canvas").transform.GetChild(2).gameObject.activeSelf && !GameObject.Find("Canvas").transform.GetChild(4).gameObject.activeSelf && !loader.activeSelf)
                         {
                             // The level clock runs on scaled time and only while none of the
                             // listed panels is open, so it stands still behind the start panel,
@@ -442,7 +441,7 @@ public class bowAndArrow : MonoBehaviour
                         PausePanel.gameObject.SetActive(false);
                         GameObject.Find("Canvas").transform.GetChild(7).gameObject.SetActive(false);
                     }
-                    else if (GameObject.Find("Canvas").transform.GetChild(4).gameObject.activeSelf || GameObject.Find("Canvas").transform.GetChild(10).gameObject.activeSelf)
+                    else if (GameObject.Find("Canvas").transform.GetChild(4).gameObject.activeSelf || loader.activeSelf)
                     {
                     }
                     else if (!PausePanel.gameObject.activeSelf)
