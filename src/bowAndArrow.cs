@@ -162,7 +162,7 @@ public class bowAndArrow : MonoBehaviour
     public bool EnterSignletimeStarTwo;
     public bool EnterSignletimeStarThree = true;
     public GameObject StarOnePanel, StarTwoPanel, StarThreePanel;
-    private float hSliderValue = 5f;
+    private float rainEmissionRate = 5f;
 
     void Awake()
     {
@@ -593,8 +593,8 @@ public class bowAndArrow : MonoBehaviour
             ParticleSystem.EmissionModule em = ps.emission;
             // The emission rate grows by 2.5 on every frame of the rain fade and is not reset by
             // Start, so it starts at 5 and keeps climbing across rain phases.
-            hSliderValue += 2.5f;
-            em.rateOverTime = hSliderValue;
+            rainEmissionRate += 2.5f;
+            em.rateOverTime = rainEmissionRate;
 
             Raining.SetActive(true);
             if (alphaB <= 0.5)
